@@ -159,6 +159,11 @@ public class game : MonoBehaviour {
 		loadAds = true;
 	}
 
+	public virtual void OnLevelWasLoaded(int level) {
+		levelLoaded = true;
+		showLoadingScreen = false;
+	}
+
 	public virtual void LoadAdds(bool hide) {
 		if(ShowAdds)
 			AdmobAd.Instance().LoadInterstitialAd(hide);
