@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine {
 
@@ -55,9 +56,11 @@ namespace UnityEngine {
 		// For the host: calls the named method, where it has one, on every enabled behaviour of the scene.
 		public static void SendToAll(string methodName, params object[] args) {
 			foreach (GameObject gameObject in scene.ToArray())
-				foreach (Component component in gameObject.components)
-					if (component is Behaviour && ((Behaviour)component).enabled && component.GetType().GetMethod(methodName) != null)
-						component.GetType().GetMethod(methodName).Invoke(component, args);
+				foreach (Component component in gameObject.components) {
+					MethodInfo method = component.GetType().GetMethod(methodName);
+					if (method != null && component is Behaviour && ((Behaviour)component).enabled)
+						method.Invoke(component, args);
+				}
 		}
 
 		// A level load: every object not kept by DontDestroyOnLoad goes, with its components.
