@@ -41,18 +41,28 @@ public class Host {
 		}
 	}
 
-	// One frame: Update, then a GUI pass with the frame's event, then the level load it asked for.
+	// One frame: Update, then a GUI pass with the frame's event, if any, and the repaint pass last,
+	// as in Unity, then the level load it asked for.
 	public void Frame(Event input) {
-		Event.current = input;
+		Input.keyDown = input.type == EventType.KeyDown ? input.keyCode : KeyCode.None;
+		Input.mouseDown = input.type == EventType.MouseDown;
 		Time.time += Time.deltaTime;
 		GameObject.SendToAll("Update");
-		GUI.drawn.Clear();
-		GameObject.SendToAll("OnGUI");
+		Pass(input);
+		if (input.type != EventType.Repaint)
+			Pass(new Event { mousePosition = input.mousePosition });
 		int level = Application.TakeLevelToLoad();
 		if (level >= 0) {
 			BuildScene(level);
 			GameObject.SendToAll("OnLevelWasLoaded", level);
 		}
+	}
+
+	// A GUI pass: OnGUI with the given event.
+	void Pass(Event current) {
+		Event.current = current;
+		GUI.drawn.Clear();
+		GameObject.SendToAll("OnGUI");
 	}
 
 	// Runs one input command, ending with a frame without input that shows its outcome; false once the game is over.

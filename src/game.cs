@@ -305,8 +305,8 @@ public class game : MonoBehaviour {
 			}
 			
 			// Escape on the main menu quits the application. On other screens it goes back or
-			// pauses.
-			if(Input.GetKeyDown(KeyCode.Escape)){
+			// pauses. It is taken in the repaint pass alone, so one press quits once.
+			if(Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint){
 				GA.API.Quality.NewEvent("PlayerQuitsApp", Application.loadedLevel, 0, 0);
 				Application.Quit();
 			}
@@ -314,7 +314,9 @@ public class game : MonoBehaviour {
 			
 		if(menu == levelSelectMenu)
 		{
-			if(Input.GetKeyDown(KeyCode.Escape)){
+			// Escape is taken in the repaint pass, the frame's last, so that no later pass of the
+			// frame shows the main menu with the same press still down.
+			if(Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint){
 				menu = mainMenu;
 				loadAds = true;
 				IASLoaded = false;
@@ -436,16 +438,17 @@ public class game : MonoBehaviour {
 					int noOfBoxesDown = (int)Mathf.Ceil( (float)(i/5));
 					
 					// Column within the row. For i = 7, 7 - 5*(1 % 5) = 2, so the hit box is at x
-					// = 155 + 2*150 = 455 and y = 184 + 120 = 304.
+					// = 185 + 2*150 = 485 and y = 184 + 120 = 304.
 					int extraBoxes = ( i ) - ( 5 * (noOfBoxesDown % 5));
 					
 										
 					// A click only counts for holes already reached, because "Level" holds the
 					// highest playable hole number. Loading then goes straight to scene index
 					// curentHole, so hole N must be build scene N.
-					if( new Rect(155+(extraBoxes*150),184+(120*noOfBoxesDown),100,100).Contains(Event.current.mousePosition) && PlayerPrefs.GetInt("Level") > i)
+					if( new Rect(185+(extraBoxes*150),184+(120*noOfBoxesDown),100,100).Contains(Event.current.mousePosition) && PlayerPrefs.GetInt("Level") > i)
 					{
 						curentHole = i+1;
+						System.Array.Clear(holesTotal, 0, holesTotal.Length);
 						Application.LoadLevel(curentHole);
 						showLoadingScreen = true;
 						levelLoaded = false;

@@ -107,7 +107,7 @@ public class GameTests {
 		Assert.True(Printed("OpenURL: " + host.game.StoreLink));
 		Assert.True(Printed("Analytics: Internal Advertisements | Default Ad Clicked: linked to App Store | Main Menu | -1"));
 		Assert.False(host.Run("key escape"));
-		Assert.True(Printed("GA quality event: PlayerQuitsApp (0, 0, 0)"));
+		Assert.Equal(2, output.ToString().Split("GA quality event: PlayerQuitsApp (0, 0, 0)").Length);
 	}
 
 	[Fact]
@@ -251,6 +251,9 @@ public class GameTests {
 	[Fact]
 	public void TheLastHoleFinishesOnTheFinalScoreScreen() {
 		StartAtLevelSelect(20);
+		PlayHole(19, 4);
+		Click("mainmenu");
+		Click("startgame");
 		PlayHole(20, 6);
 		Click("finish");
 		Assert.NotNull(Shown("WinScreen"));
@@ -297,7 +300,7 @@ public class GameTests {
 	[Fact]
 	public void EscapeLeavesLevelSelectAndPausesAHole() {
 		StartAtLevelSelect(1);
-		host.Run("key escape");
+		Assert.True(host.Run("key escape"));
 		Assert.Equal(game.mainMenu, game.menu);
 		Click("startgame");
 		Click("label", "1");

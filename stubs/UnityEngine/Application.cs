@@ -51,13 +51,17 @@ namespace UnityEngine {
 
 	public enum KeyCode { None, Escape }
 
+	// The host sets the frame's key and press, which every GUI pass of the frame sees.
 	public static class Input {
+		public static KeyCode keyDown;
+		public static bool mouseDown;
+
 		public static bool GetKeyDown(KeyCode key) {
-			return Event.current.type == EventType.KeyDown && Event.current.keyCode == key;
+			return keyDown == key;
 		}
 
 		public static bool GetMouseButtonDown(int button) {
-			return button == 0 && Event.current.type == EventType.MouseDown;
+			return button == 0 && mouseDown;
 		}
 	}
 
