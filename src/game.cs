@@ -175,9 +175,7 @@ public class game : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI(){
-		// This is always true, so comparing tutorialText with it is the same as testing
-		// tutorialText. Hints therefore appear only on hole 1.
-		bool once = true;
+		// Hints appear only on hole 1.
 		if(curentHole == 1)
 			tutorialText = true;
 		else
@@ -541,7 +539,7 @@ public class game : MonoBehaviour {
 					}
 					// Mobile shows three tutorial phases, which are advanced elsewhere through the
 					// static tutorialPhase. Desktop shows only phase 1.
-					if(tutorialText == once)
+					if(tutorialText)
 					{
 						if(tutorialPhase == 1){
 							
@@ -659,7 +657,7 @@ public class game : MonoBehaviour {
 						menu = pauseMenu;
 						IASLoaded = false;
 					}
-				if(tutorialText == once)
+				if(tutorialText)
 				{
 					if(tutorialPhase == 1){
 						
@@ -928,7 +926,6 @@ public class game : MonoBehaviour {
 	}
 	
 	public virtual void Update(){
-		bool once = true;
 		if ((!GameObject.Find("arrowL(Clone)") || !GameObject.Find("arrowR(Clone)")) && Application.loadedLevel >= 1){
 			
 		}
@@ -943,7 +940,7 @@ public class game : MonoBehaviour {
 		
 		// Per-hole results are frozen only while the ball is in the hole. The write repeats every
 		// frame until isInHole is cleared by the next-hole, menu or finish buttons.
-		if(isInHole == once)
+		if(isInHole)
 		{
 				holesTotal[curentHole] = holeTotalScore;
 				holesHits[curentHole]	= noOfHits;
@@ -958,8 +955,7 @@ public class game : MonoBehaviour {
 	/// </summary>
 	public virtual void unlockContent(string message){
 		
-		string key = message;
-		switch (key) {
+		switch (message) {
 			case "levelPack" :
 				print("UnlockLevels");
 				levelUnlock = 1;
