@@ -433,7 +433,7 @@ public class game : MonoBehaviour {
 				{
 					// Integer division already drops the fraction, so this is the row index (0 to
 					// 3) and the ceiling does not change it. For example, i = 7 gives row 1.
-					int noOfBoxesDown = (int)Mathf.Ceil( (float)(i/5));
+					int noOfBoxesDown = (int)Mathf.Ceil(i/5);
 					
 					// Column within the row. For i = 7, 7 - 5*(1 % 5) = 2, so the hit box is at x
 					// = 185 + 2*150 = 485 and y = 184 + 120 = 304.
