@@ -1,4 +1,4 @@
-// The jobs of shared/JOBS.md, played through game.cs as the start program joins it, then the rules they rest on.
+// One test for each job of game.cs, played through it as the start program joins it, then the rules they rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;
